@@ -152,7 +152,7 @@ namespace Microreader_Demo_Software
                 {
                     this.txtTRtype1.Text = this.txtTRtype.Text = "HDX+(ISO18000-TI-R/W-Application)";
                     this.txtTRtype1.BackColor = this.txtTRtype.BackColor = Color.GreenYellow;
-                    str = "HDX+(ISO18000-TI-R/W-Application)";
+                    str = "TI-Read/Write Transponder";
                     this.Config_BYTE1 = receivedData.Substring(8, 2);
                     this.Config_BYTE2 = Convert.ToString(int.Parse(receivedData.Substring(10, 2), System.Globalization.NumberStyles.HexNumber), 2);
                 }

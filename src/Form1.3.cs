@@ -512,7 +512,7 @@ namespace Microreader_Demo_Software
                             }
                             else
                             {
-                                // Pages 1 and 2 take one value from cell 6: 80 07 11, the page
+                                // Pages 1 and 2 take one value from cell 5: 80 07 11, the page
                                 // byte and that byte make 5. Other pages take cells 0–4: 4 + 5
                                 // makes 9, hence "09".
                                 if (page_num.SelectedItem.ToString() == "1" || page_num.SelectedItem.ToString() == "2")
@@ -528,7 +528,7 @@ namespace Microreader_Demo_Software
                                 Data_RX_str += HexValue;
                                 if (page_num.SelectedItem.ToString() == "1" || page_num.SelectedItem.ToString() == "2")
                                 {
-                                    Data_RX_str = Data_RX_str + palfi_grid.Rows[0].Cells[6].Value;
+                                    Data_RX_str = Data_RX_str + palfi_grid.Rows[0].Cells[5].Value;
                                 }
                                 else
                                 {
@@ -726,7 +726,7 @@ namespace Microreader_Demo_Software
                                             {
                                                 reader_data.Rows[0].Cells[10 - j].Style.BackColor = Color.Orange;
                                             }
-                                            MessageBox.Show("page" + ' ' + PAGE_WRITE[i + 1] + ' ' + "Already Locked");
+                                            MessageBox.Show("page" + ' ' + 1 + ' ' + "Already Locked");
                                         }
                                         else
                                         {
@@ -747,7 +747,7 @@ namespace Microreader_Demo_Software
                                                 // check byte.
                                                 Data_RX_str = "010480022001A7";
                                                 writeTXboxes(Data_RX_str);
-                                                Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, 15, 450);
+                                                Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, 7, 450);
                                             }
                                         }
                                     }
@@ -1519,6 +1519,167 @@ namespace Microreader_Demo_Software
                 }
             }
             catch { }
+        }
+
+        /// <summary>
+        /// Reads the HDX+ memory into Hdx_readmemory, two 4-byte blocks a row: the block number,
+        /// 8 byte cells and a lock box from the reply's lock flag (byte 3). With a uid each read
+        /// is addressed (80 03 02 + uid + block), without one it is the plain read (80 03 03 +
+        /// block). A reply without data throws, and the caller reports the failure.
+        /// </summary>
+        private void Read_Hdx_Uid(string type, string uid)
+        {
+            string Data_RX_str, strBCC;
+            char[] string_convc3;
+            int row, k;
+
+            reader_data.Visible = false;
+            Hdx_readmemory.Rows.Clear();
+            Hdx_readmemory.Visible = true;
+            // The memory has 16 blocks, 00 to 0F, so 8 reads cover it.
+            for (int block = 0; block < 16; block += 2)
+            {
+                if (uid == "")
+                    Data_RX_str = "04800303";
+                else
+                    Data_RX_str = "0A800302" + uid;
+                Data_RX_str += DecToHex(block).PadLeft(2, '0');
+                string_convc3 = Data_RX_str.ToCharArray(0, Data_RX_str.Length);
+                strBCC = BCC_Calc1(string_convc3, Data_RX_str.Length);
+                strBCC = strBCC.PadLeft(2, '0');
+                Data_RX_str += strBCC;
+                Data_RX_str = "01" + Data_RX_str;
+                writeTXboxes(Data_RX_str);
+                Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
+                row = Hdx_readmemory.Rows.Add();
+                Hdx_readmemory.Rows[row].Cells[0].Value = DecToHex(block).PadLeft(2, '0');
+                for (k = 0; k < 8; k++)
+                {
+                    Hdx_readmemory.Rows[row].Cells[k + 1].Value = Data_RX_str.Substring(8 + 2 * k, 2);
+                }
+                ((DataGridViewCheckBoxCell)(Hdx_readmemory.Rows[row].Cells[9])).Value = Data_RX_str.Substring(6, 2) == "01";
+            }
+        }
+
+        /// <summary>
+        /// Writes back each Hdx_readmemory row with a cell that Control_KeyPress coloured orange:
+        /// 80 03 13 + block + 8 bytes, or with a uid 80 03 12 + uid + block + 8 bytes. A locked
+        /// row, or a read-only type, is refused before any frame is sent.
+        /// </summary>
+        private void Write_Hdx_Uid(string type, string uid)
+        {
+            string Data_RX_str, strBCC, status = "Write successful";
+            char[] string_convc3;
+            bool edited;
+            int k;
+
+            if (type.Contains("R/O"))
+                status = "Cannot Write R/O Transponder";
+            else
+            {
+                foreach (DataGridViewRow dr in Hdx_readmemory.Rows)
+                {
+                    edited = false;
+                    for (k = 1; k < 9; k++)
+                    {
+                        if (dr.Cells[k].Style.BackColor == Color.Orange) edited = true;
+                    }
+                    if (!edited) continue;
+                    if ((bool)(((DataGridViewCheckBoxCell)(dr.Cells[9])).Value))
+                    {
+                        status = "Block " + dr.Cells[0].Value + " is locked";
+                        continue;
+                    }
+                    // 80 03 13, the block and 8 bytes make 12 (0x0C); the uid adds 6 (0x12).
+                    if (uid == "")
+                        Data_RX_str = "0C800313";
+                    else
+                        Data_RX_str = "12800312" + uid;
+                    Data_RX_str += dr.Cells[0].Value.ToString();
+                    for (k = 1; k < 9; k++)
+                    {
+                        Data_RX_str += dr.Cells[k].Value.ToString();
+                    }
+                    string_convc3 = Data_RX_str.ToCharArray(0, Data_RX_str.Length);
+                    strBCC = BCC_Calc1(string_convc3, Data_RX_str.Length);
+                    strBCC = strBCC.PadLeft(2, '0');
+                    Data_RX_str += strBCC;
+                    Data_RX_str = "01" + Data_RX_str;
+                    writeTXboxes(Data_RX_str);
+                    Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
+                    if (Data_RX_str.Substring(2, 2) == "02" || Data_RX_str.Substring(4, 2) != "00")
+                    {
+                        status = "Error Write";
+                        continue;
+                    }
+                    for (k = 1; k < 9; k++)
+                    {
+                        dr.Cells[k].Style.BackColor = Color.GreenYellow;
+                    }
+                }
+            }
+            Textboxdata_Timer.Enabled = false;
+            Status_textbox.Text = status;
+            Status_textbox.BackColor = status == "Write successful" ? Color.GreenYellow : Color.Red;
+            Textboxdata_Timer.Enabled = true;
+        }
+
+        /// <summary>
+        /// Reads the transponder's frequency in Hz (80 03 08, 3 bytes from reply byte 4) into
+        /// FREQ_text. Called with 2 from read_freq_Click it reports on Status_textbox1 itself;
+        /// the tab 1 read calls it with 1 and reports for both.
+        /// </summary>
+        private void Read_Frequency(int caller)
+        {
+            string Data_RX_str, strBCC;
+            char[] string_convc3;
+
+            Data_RX_str = "03800308";
+            string_convc3 = Data_RX_str.ToCharArray(0, Data_RX_str.Length);
+            strBCC = BCC_Calc1(string_convc3, Data_RX_str.Length);
+            strBCC = strBCC.PadLeft(2, '0');
+            Data_RX_str += strBCC;
+            Data_RX_str = "01" + Data_RX_str;
+            writeTXboxes(Data_RX_str);
+            Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
+            if (Data_RX_str.Substring(2, 2) == "02")
+                FREQ_text.Text = "";
+            else
+                FREQ_text.Text = int.Parse(Data_RX_str.Substring(8, 6), System.Globalization.NumberStyles.HexNumber).ToString();
+            if (caller == 2)
+            {
+                Textboxdata_Timer.Enabled = false;
+                if (Data_RX_str.Substring(2, 2) == "02")
+                {
+                    Status_textbox1.Text = "No Transponder Detected";
+                    Status_textbox1.BackColor = Color.Red;
+                }
+                else
+                {
+                    Status_textbox1.Text = "Read successful";
+                    Status_textbox1.BackColor = Color.GreenYellow;
+                }
+                Textboxdata_Timer.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// Sends the frequency in Hz (80 03 09 and 3 bytes) and returns the reply, whose status
+        /// (chars 4-5) the caller reads.
+        /// </summary>
+        private string Write_Frequency(string frequency)
+        {
+            string Data_RX_str, strBCC;
+            char[] string_convc3;
+
+            Data_RX_str = "06800309" + int.Parse(frequency).ToString("X6");
+            string_convc3 = Data_RX_str.ToCharArray(0, Data_RX_str.Length);
+            strBCC = BCC_Calc1(string_convc3, Data_RX_str.Length);
+            strBCC = strBCC.PadLeft(2, '0');
+            Data_RX_str += strBCC;
+            Data_RX_str = "01" + Data_RX_str;
+            writeTXboxes(Data_RX_str);
+            return Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
         }
     }
 }

@@ -347,9 +347,9 @@ namespace Microreader_Demo_Software
 
             #region " Application  data tab operation"
 
-            // This reads the cells before the key press has been applied, and it throws if any of
-            // cells 0 to 7 is null. The decode below runs only when all eight cells together
-            // already hold 16 characters.
+            // This reads the cells before the key press has been applied; Form1_Load starts cells
+            // 0 to 7 at "00". The decode below runs only when all eight cells together already
+            // hold 16 characters.
             for (int i = 0; i < 8; i++)
             {
                 sValue = sValue + HDXProgramId.Rows[0].Cells[i].Value.ToString();
@@ -692,8 +692,8 @@ namespace Microreader_Demo_Software
             }
             else if (tabControl1.SelectedIndex == 3)
             {
-                command_inc_Tx = listBox5.Items.Count;
-                command_inc_Rx = listBox6.Items.Count;
+                command_inc_Tx = listBox6.Items.Count;
+                command_inc_Rx = listBox5.Items.Count;
                 page_num.SelectedIndex = 0;
 
 
@@ -728,6 +728,7 @@ namespace Microreader_Demo_Software
             {
                 HDXProgramId.Rows.Add();
                 HDXProgramId.Rows[0].Height = 35;
+                for (int i = 0; i < 8; i++) HDXProgramId.Rows[0].Cells[i].Value = "00";
             }
             ((DataGridViewCheckBoxCell)HDXProgramId.Rows[0].Cells[11]).Value = true;
             HDXProgramId.Rows[0].Cells[10].Value = "N/A";
@@ -1256,6 +1257,69 @@ namespace Microreader_Demo_Software
             if ((toolStripStatusLabel1.Text.ToString()) != "No COM Port available")
             {
                 Read_Frequency(2);
+            }
+            else
+                MessageBox.Show("Please connect the Microreader");
+        }
+
+        //  When Inventory is pressed the UIDs of the HDX+ transponders in the field are listed.
+        private void btnInventory_Click(object sender, EventArgs e)
+        {
+            string Data_RX_str, strBCC, status;
+            char[] string_convc3;
+
+            if ((toolStripStatusLabel1.Text.ToString()) != "No COM Port available")
+            {
+                progressBar3.Value = progressBar3.Minimum;
+                progressBar3.Visible = true;
+                listBox7.Items.Clear();
+                Data_RX_str = "03800301";
+                string_convc3 = Data_RX_str.ToCharArray(0, Data_RX_str.Length);
+                strBCC = BCC_Calc1(string_convc3, Data_RX_str.Length);
+                strBCC = strBCC.PadLeft(2, '0');
+                Data_RX_str += strBCC;
+                Data_RX_str = "01" + Data_RX_str;
+                writeTXboxes(Data_RX_str);
+                Data_RX_str = Invenory_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
+                // Each 10-byte record is 20 hex chars: 01, count, status, the 6-byte UID and BCC.
+                // The end record's status is 00 or FF.
+                for (int count = 0; count < 20 && Data_RX_str.Substring(count * 20, 2) == "01"; count++)
+                {
+                    status = Data_RX_str.Substring(count * 20 + 4, 2);
+                    if (status == "00" || status == "FF") break;
+                    listBox7.Items.Add(Data_RX_str.Substring(count * 20 + 6, 12));
+                }
+                progressBar3.Visible = false;
+                Textboxdata_Timer.Enabled = false;
+                inventory_status.Text = listBox7.Items.Count + " Transponder(s) found";
+                inventory_status.BackColor = listBox7.Items.Count > 0 ? Color.GreenYellow : Color.Red;
+                Textboxdata_Timer.Enabled = true;
+            }
+            else
+                MessageBox.Show("Please connect the Microreader");
+        }
+
+        // The chosen UID addresses the next commands on tabs 0 and 1.
+        private void listBox7_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (listBox7.SelectedIndex >= 0) active_uid = listBox7.SelectedItem.ToString();
+        }
+
+        private void btnLockPage_Click(object sender, EventArgs e)
+        {
+            if ((toolStripStatusLabel1.Text.ToString()) != "No COM Port available")
+            {
+                USB_Transponder_Communication(2);
+            }
+            else
+                MessageBox.Show("Please connect the Microreader");
+        }
+
+        private void btnBattery_Click(object sender, EventArgs e)
+        {
+            if ((toolStripStatusLabel1.Text.ToString()) != "No COM Port available")
+            {
+                USB_Transponder_Communication(4);
             }
             else
                 MessageBox.Show("Please connect the Microreader");

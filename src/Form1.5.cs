@@ -43,6 +43,50 @@ namespace Microreader_Demo_Software
             }
         }
 
+        //  When Load IDs is pressed the IDs for the ID auto increment are loaded from a workbook.
+        private void btnLoadXls_Click(object sender, System.EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Excel workbooks|*.xlsx;*.xls";
+            if (dialog.ShowDialog() == DialogResult.OK) Load_Xls_ID(dialog.FileName);
+        }
+
+        // Reads the first sheet, one ID a row with its 8 bytes in the first 8 columns, into
+        // Xls_ID as 2-digit hex, and starts the auto increment at its first row.
+        private void Load_Xls_ID(string fileName)
+        {
+            Excel.Application xlApp = new Excel.Application();
+            Excel.Workbook workbook = null;
+            try
+            {
+                workbook = xlApp.Workbooks.Open(fileName);
+                Excel.Worksheet sheet = (Excel.Worksheet)workbook.Worksheets[1];
+                Excel.Range range = sheet.UsedRange;
+                Xls_ID.Rows.Clear();
+                for (int row = 1; row <= range.Rows.Count; row++)
+                {
+                    int index = Xls_ID.Rows.Add();
+                    for (int column = 1; column <= 8; column++)
+                    {
+                        object value = ((Excel.Range)range.Cells[row, column]).Value2;
+                        Xls_ID.Rows[index].Cells[column - 1].Value = byte.Parse(System.Convert.ToString(value), System.Globalization.NumberStyles.HexNumber).ToString("X2");
+                    }
+                }
+                Autoinc_count = 0;
+                xlstatus.Text = "load success";
+            }
+            catch (System.Exception ex)
+            {
+                Xls_ID.Rows.Clear();
+                xlstatus.Text = ex.Message;
+            }
+            finally
+            {
+                if (workbook != null) workbook.Close();
+                xlApp.Quit();
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             // components is null when the designer added no components, so only dispose it when

@@ -108,6 +108,25 @@ namespace Microreader_Demo_Software
                 if (command_inc_Rx < 20) command_inc_Rx++; else command_inc_Rx = 20;
 
         }
+
+        /// <summary>
+        /// The check byte of a frame: the XOR of the hex byte pairs of the text, as hex without
+        /// padding, so "03800000" gives "83".
+        /// </summary>
+        private string BCC_Calc1(char[] data, int length)
+        {
+            int bcc = 0;
+            for (int count = 0; count + 1 < length; count = count + 2)
+            {
+                bcc ^= Convert.ToInt32(new string(data, count, 2), 16);
+            }
+            return bcc.ToString("X");
+        }
+
+        private string DecToHex(int value)
+        {
+            return value.ToString("X");
+        }
         #endregion
 
         #region Auto Base Station Search
@@ -215,6 +234,43 @@ namespace Microreader_Demo_Software
         {
             ComPort_comboBox.Items.Clear();
             for (int count = 0; count < NewComPorts.Items.Count; count++) ComPort_comboBox.Items.Add(NewComPorts.Items[count]);
+        }
+
+        /// <summary>
+        /// Probes one port with the reader's version request (83 01 00), which needs no
+        /// transponder. A reply that starts with 01 makes the port the active one. A port that
+        /// will not open or stays silent gives false, and the active port stays as it was.
+        /// </summary>
+        private bool ComSearch_Direct(string port)
+        {
+            byte[] Rx_Buffer = new byte[1];
+            string previous_port = ActiveComPort;
+
+            ActiveComPort = port;
+            try
+            {
+                if (serialPort1.IsOpen) serialPort1.Close();
+                Set_serialPort1_Port();
+                serialPort1.ReadTimeout = 500;
+                serialPort1.Open();
+                serialPort1.DiscardInBuffer();
+                serialPort1.Write(new byte[] { 0x01, 0x03, 0x83, 0x01, 0x00, 0x81 }, 0, 6);
+                serialPort1.Read(Rx_Buffer, 0, 1);
+                serialPort1.Close();
+            }
+            catch
+            {
+                try { serialPort1.Close(); } catch { }
+            }
+
+            if (Rx_Buffer[0] != 0x01)
+            {
+                ActiveComPort = previous_port;
+                return false;
+            }
+            toolStripStatusLabel1.Text = "Reader found on " + port;
+            Create_ComPortList();
+            return true;
         }
 
         /// <summary>
@@ -413,8 +469,7 @@ namespace Microreader_Demo_Software
             try
             {
                 Set_serialPort1_Port();
-                // The read buffer size and the event threshold both follow the request length, not
-                // the expected reply length.
+                // The read buffer size follows the request length, not the expected reply length.
                 serialPort1.ReadBufferSize = BytesToWrite;
 
                 serialPort1.Open();
@@ -426,7 +481,6 @@ namespace Microreader_Demo_Software
             try
             {
                 serialPort1.DiscardInBuffer();
-                serialPort1.ReceivedBytesThreshold = BytesToWrite;
                 serialPort1.StopBits = StopBits.One;
                 serialPort1.Parity = Parity.None;
                 serialPort1.ReadTimeout = 450;
@@ -575,7 +629,6 @@ namespace Microreader_Demo_Software
             try
             {
                 serialPort1.DiscardInBuffer();
-                serialPort1.ReceivedBytesThreshold = BytesToWrite;
                 serialPort1.StopBits = StopBits.One;
                 serialPort1.Parity = Parity.None;
                 try
@@ -813,6 +866,21 @@ namespace Microreader_Demo_Software
             }
             catch { }
         }
+
+        private void Set_serialPort1_Port()
+        {
+            serialPort1.PortName = ActiveComPort;
+            serialPort1.BaudRate = 9600;
+            serialPort1.DataBits = 8;
+            serialPort1.Parity = Parity.None;
+            serialPort1.StopBits = StopBits.One;
+            serialPort1.Handshake = Handshake.None;
+        }
+
+        private void ComPort_comboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ManualComPort();
+        }
         #endregion
 
         private void ManualComPort()
@@ -834,7 +902,7 @@ namespace Microreader_Demo_Software
                 }
                 else
                 {
-                    toolStripStatusLabel1.Text = "No COM port available";
+                    toolStripStatusLabel1.Text = "No COM Port available";
                     ActiveComPort = null;
                 }
             }
