@@ -1573,6 +1573,7 @@ namespace Microreader_Demo_Software
             bool edited;
             int k;
 
+            reader_data.Visible = false;
             if (type.Contains("R/O"))
                 status = "Cannot Write R/O Transponder";
             else

@@ -50,7 +50,7 @@ static class Reader
                 t.Memory[13] = Convert.ToByte(t.Kind.Substring(3), 16);
                 t.Memory[14] = 0x12;
                 t.Memory[15] = (byte)hdx;
-                t.Memory[59] = (byte)hdx;   // the ID's last byte, in block 0F
+                t.Memory[59] = (byte)hdx;   // the ID's last byte, in block 0E
                 t.Kind = "hdx";
             }
             else if (t.Kind == "palfi")
