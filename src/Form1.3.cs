@@ -899,7 +899,7 @@ namespace Microreader_Demo_Software
                                     // ISO18000 types send the ID with its two 4-byte halves
                                     // swapped, matching the read at 283. 80 03 13 0E and 8 bytes
                                     // make 12 (0x0C).
-                                    if (Trp_Type.Substring(5, 8) == "ISO18000")
+                                    if (Trp_Type.Substring(6, 8) == "ISO18000")
                                     {
                                         Data_RX_str = "0C8003130E";
                                         for (i = 0; i < 8; i++)

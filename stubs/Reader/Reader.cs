@@ -243,7 +243,8 @@ static class Reader
             if (sub == 0x17) data = data.Skip(4).Concat(data.Take(4)).ToArray();
             if (t.BlockLocked(block) || t.BlockLocked(block + 1)) { Reply(0x10, 0x01, Blocks(t, block)); return; }
             for (int i = 0; i < 8 && block * 4 + i < 64; i++) t.Memory[block * 4 + i] = data[i];
-            if (sub == 0x17) Reply(0x00, 0x00, t.Memory[14], t.Memory[15]);
+            // 80 03 17 answers with the 2 extension bytes and the ID in order.
+            if (sub == 0x17) Reply(0x00, 0x00, new[] { t.Memory[14], t.Memory[15] }.Concat(data.Skip(4)).Concat(data.Take(4)).ToArray());
             else Reply(0x00, 0x00, Blocks(t, block));
         }
         else if (sub == 0x16)
