@@ -21,4 +21,42 @@ public class FormTests
             Assert.Equal(0x0000F9DCBE991A14UL.ToString(), app.Get<TextBox>("txt_countrycode").Text);
         }
     }
+
+    [Fact]
+    public void TheLogsKeepTheTwentyNewestFramesNewestFirst()
+    {
+        using (App app = new App())
+        {
+            for (int i = 1; i <= 25; i++) app.Call("writeTXboxes", "frame" + i);
+            ListBox log = app.Get<ListBox>("listBox3");
+            Assert.Equal(20, log.Items.Count);
+            Assert.Equal("frame25   <--Tx20", log.Items[0]);
+            Assert.Equal("frame6   <--Tx1", log.Items[19]);
+        }
+    }
+
+    [Fact]
+    public void StatusBoxesAreClearedByTheTimer()
+    {
+        using (App app = new App())
+        {
+            TextBox status = app.Get<TextBox>("Status_textbox");
+            status.Text = "Read successful";
+            app.Get<Timer>("Textboxdata_Timer").Enabled = true;
+            app.Call("Textboxdata_Timer_Tick", null, System.EventArgs.Empty);
+            Assert.Equal("", status.Text);
+        }
+    }
+
+    [Fact]
+    public void AboutShowsItsTabAndCloseEndsTheWindow()
+    {
+        using (App app = new App())
+        {
+            app.Call("aboutToolStripMenuItem_Click", null, System.EventArgs.Empty);
+            Assert.Equal(4, app.Get<TabControl>("tabControl1").SelectedIndex);
+            app.Call("closeToolStripMenuItem_Click", null, System.EventArgs.Empty);
+            Assert.True(app.Form.IsDisposed || !app.Form.Visible);
+        }
+    }
 }

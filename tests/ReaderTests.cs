@@ -20,6 +20,24 @@ public class ReaderTests
         }
     }
 
+    [Fact]
+    public void WithoutAutoSearchChoosingAPortConnectsByHand()
+    {
+        using (StandIn reader = new StandIn("mpt"))
+        using (App app = new App())
+        {
+            ToolStripStatusLabel status = app.Get<ToolStripStatusLabel>("toolStripStatusLabel1");
+            ComboBox ports = app.Get<ComboBox>("ComPort_comboBox");
+            app.Get<CheckBox>("AutoComPortSearch_checkBox").Checked = false;
+            ports.Items.Clear();
+            ports.Items.AddRange(new object[] { "/dev/ttyNOREADER", reader.Port });
+            ports.SelectedIndex = 0;
+            Assert.Equal("Manual connection to /dev/ttyNOREADER", status.Text);
+            ports.SelectedIndex = 1;
+            Assert.Equal("Reader found on " + reader.Port, status.Text);
+        }
+    }
+
     [Theory]
     [InlineData("ro", "Read Only Transponder-LF")]
     [InlineData("rw", "Read/Write Transponder-LF")]

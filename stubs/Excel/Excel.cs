@@ -32,7 +32,7 @@ namespace Microsoft.Office.Interop.Excel
                     while (reader.Read())
                     {
                         object[] row = new object[reader.FieldCount];
-                        reader.GetValues(row);
+                        for (int column = 0; column < row.Length; column++) row[column] = reader.GetValue(column);
                         rows.Add(row);
                     }
                     sheets.Add(new Worksheet(rows));
