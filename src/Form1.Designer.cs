@@ -357,10 +357,10 @@ namespace Microreader_Demo_Software
             // frequency, Q and ID options
             //
             this.setfreq.Location = new System.Drawing.Point(6, 136);
-            this.setfreq.Size = new System.Drawing.Size(100, 20);
+            this.setfreq.Size = new System.Drawing.Size(112, 20);
             this.setfreq.Text = "Set frequency";
-            this.FREQ_text.Location = new System.Drawing.Point(108, 136);
-            this.FREQ_text.Size = new System.Drawing.Size(70, 20);
+            this.FREQ_text.Location = new System.Drawing.Point(120, 136);
+            this.FREQ_text.Size = new System.Drawing.Size(62, 20);
             this.read_freq.Location = new System.Drawing.Point(184, 134);
             this.read_freq.Size = new System.Drawing.Size(80, 23);
             this.read_freq.Text = "Read freq";
