@@ -1529,7 +1529,7 @@ namespace Microreader_Demo_Software
         /// </summary>
         private void Read_Hdx_Uid(string type, string uid)
         {
-            string Data_RX_str, strBCC;
+            string Data_RX_str, strBCC, HexValue;
             char[] string_convc3;
             int row, k;
 
@@ -1539,11 +1539,12 @@ namespace Microreader_Demo_Software
             // The memory has 16 blocks, 00 to 0F, so 8 reads cover it.
             for (int block = 0; block < 16; block += 2)
             {
+                HexValue = DecToHex(block).PadLeft(2, '0');
                 if (uid == "")
                     Data_RX_str = "04800303";
                 else
                     Data_RX_str = "0A800302" + uid;
-                Data_RX_str += DecToHex(block).PadLeft(2, '0');
+                Data_RX_str += HexValue;
                 string_convc3 = Data_RX_str.ToCharArray(0, Data_RX_str.Length);
                 strBCC = BCC_Calc1(string_convc3, Data_RX_str.Length);
                 strBCC = strBCC.PadLeft(2, '0');
@@ -1552,7 +1553,7 @@ namespace Microreader_Demo_Software
                 writeTXboxes(Data_RX_str);
                 Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
                 row = Hdx_readmemory.Rows.Add();
-                Hdx_readmemory.Rows[row].Cells[0].Value = DecToHex(block).PadLeft(2, '0');
+                Hdx_readmemory.Rows[row].Cells[0].Value = HexValue;
                 for (k = 0; k < 8; k++)
                 {
                     Hdx_readmemory.Rows[row].Cells[k + 1].Value = Data_RX_str.Substring(8 + 2 * k, 2);
