@@ -49,12 +49,16 @@ public class FormTests
     }
 
     [Fact]
-    public void AboutShowsItsTabAndCloseEndsTheWindow()
+    public void AboutShowsItsTabOnlineHelpOpensTheBrowserAndCloseEndsTheWindow()
     {
         using (App app = new App())
         {
             app.Call("aboutToolStripMenuItem_Click", null, System.EventArgs.Empty);
             Assert.Equal(4, app.Get<TabControl>("tabControl1").SelectedIndex);
+            string path = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", System.IO.Path.Combine(StandIn.Stubs, "browser") + ":" + path);
+            app.Call("tIOnlineHelpToolStripMenuItem_Click", null, System.EventArgs.Empty);
+            System.Environment.SetEnvironmentVariable("PATH", path);
             app.Call("closeToolStripMenuItem_Click", null, System.EventArgs.Empty);
             Assert.True(app.Form.IsDisposed || !app.Form.Visible);
         }

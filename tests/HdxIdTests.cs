@@ -107,6 +107,7 @@ public class HdxIdTests
             TypeId(app, "2222222222222222");
             app.Click("writeid_hdx");
             Assert.Contains("ID already locked", app.Messages);
+            Assert.Equal("1201", app.Cells("HDXProgramId", 0, 8, 9));
             app.Click("btnReadId");
             Assert.Equal("1111111111111111", app.Cells("HDXProgramId", 0, 0, 7));
             Assert.True(app.Get<RadioButton>("lowq").Checked);

@@ -16,7 +16,7 @@ using Xunit;
 /// </summary>
 sealed class StandIn : IDisposable
 {
-    static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
+    public static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
     readonly Process socat;
     public readonly string Port;
 

@@ -241,11 +241,12 @@ static class Reader
             byte[] data = cmd.Skip(sub == 0x17 ? 3 : at + 1).Take(8).ToArray();
             // 80 03 17 takes the ID in order; memory keeps its second half in block 0E.
             if (sub == 0x17) data = data.Skip(4).Concat(data.Take(4)).ToArray();
-            if (t.BlockLocked(block) || t.BlockLocked(block + 1)) { Reply(0x10, 0x01, Blocks(t, block)); return; }
-            for (int i = 0; i < 8 && block * 4 + i < 64; i++) t.Memory[block * 4 + i] = data[i];
-            // 80 03 17 answers with the 2 extension bytes and the ID in order.
-            if (sub == 0x17) Reply(0x00, 0x00, new[] { t.Memory[14], t.Memory[15] }.Concat(data.Skip(4)).Concat(data.Take(4)).ToArray());
-            else Reply(0x00, 0x00, Blocks(t, block));
+            bool locked = t.BlockLocked(block) || t.BlockLocked(block + 1);
+            if (!locked) for (int i = 0; i < 8 && block * 4 + i < 64; i++) t.Memory[block * 4 + i] = data[i];
+            // 80 03 17 answers with the 2 extension bytes and the ID in order, written or refused.
+            byte[] answer = sub != 0x17 ? Blocks(t, block)
+                : new[] { t.Memory[14], t.Memory[15] }.Concat(t.Memory.Skip(60)).Concat(t.Memory.Skip(56).Take(4)).ToArray();
+            Reply((byte)(locked ? 0x10 : 0x00), (byte)(locked ? 1 : 0), answer);
         }
         else if (sub == 0x16)
         {
