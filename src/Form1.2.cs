@@ -159,7 +159,7 @@ namespace Microreader_Demo_Software
                 else
                 {
                     this.txtTRtype1.Text = this.txtTRtype.Text = "Read/Write Transponder-LF";
-                    this.txtTRtype.BackColor = Color.GreenYellow;
+                    this.txtTRtype1.BackColor = this.txtTRtype.BackColor = Color.GreenYellow;
                     str = "Read/Write Transponder";
                 }
             }

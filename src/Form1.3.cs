@@ -13,8 +13,8 @@ namespace Microreader_Demo_Software
         /// <summary>
         /// Runs one reader command for the current tab: 0 reads, 1 writes, 2 locks a PaLFI page, 3
         /// does nothing, 4 reads the PaLFI battery state. Every failure, including a reply too
-        /// short for the Substring calls below, ends in the empty catch at the bottom, so the user
-        /// may see no message.
+        /// short for the Substring calls below, ends in the catch at the bottom, which clears the
+        /// type and shows the error.
         /// </summary>
         private void USB_Transponder_Communication(int CmdType)
         {
@@ -81,15 +81,15 @@ namespace Microreader_Demo_Software
                         // The second argument is the frame length in bytes, which is half the hex
                         // string length.
                         Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 450);
-                        // Chars 2–3 equal to "02" mean the addressed UID gave no answer. Detection
-                        // then restarts without a UID by calling this method as a read (0), which
-                        // also resets Continuous_DST80_Cmd to 0.
+                        // Chars 2–3 equal to "02" mean the addressed UID gave no answer. The same
+                        // command then runs again without a UID, and this call ends there.
                         if (Data_RX_str.Substring(2, 2) == "02")
                         {
                             if (toolStripStatusLabel1.Text.ToString() != "No COM Port available")
                             {
                                 active_uid = "";
-                                USB_Transponder_Communication(0);
+                                USB_Transponder_Communication(CmdType);
+                                return;
                             }
                             else
                                 MessageBox.Show("Please connect the Microreader");
@@ -546,8 +546,7 @@ namespace Microreader_Demo_Software
                                 // The reply length passed here is the length of the frame just
                                 // sent, not of an expected reply.
                                 Data_RX_str = Send_Receive_Bin_COM(Data_RX_str, Data_RX_str.Length / 2, 50);
-                                // The "not detected" message can be overwritten right away by the
-                                // lock check below, which runs on the same reply.
+                                // A "not detected" reply skips the lock check and the grid update.
                                 if (Data_RX_str.Substring(2, 2) == "02")
                                 {
                                     Textboxdata_Timer.Enabled = false;
@@ -555,7 +554,7 @@ namespace Microreader_Demo_Software
                                     palfi_status.BackColor = Color.Red;
                                     Textboxdata_Timer.Enabled = true;
                                 }
-                                if (Data_RX_str.Substring(7, 1) == "1")
+                                else if (Data_RX_str.Substring(7, 1) == "1")
                                 {
                                     Textboxdata_Timer.Enabled = false;
                                     palfi_status.Text = "Page is locked";
@@ -859,7 +858,7 @@ namespace Microreader_Demo_Software
                                 bool check_setfreq = false;
                                 // Maps the HDX type name to the application list entry.
                                 // Substring(10, 14) throws on names shorter than 24 chars, which
-                                // ends in the empty outer catch.
+                                // ends in the outer catch.
                                 if (Trp_Type.Substring(0, 12) == "HDX +(Animal")
                                 {
                                     applicationdata.SelectedIndex = 0;
@@ -1003,7 +1002,7 @@ namespace Microreader_Demo_Software
                                             if (xlstatus.Text == "load success")
                                             {
                                                 // Going past the last grid row throws into the outer
-                                                // catch and shows no message.
+                                                // catch, which shows the error.
                                                 if (Xls_ID.Rows[Autoinc_count].Cells[0].Value == null)
                                                 {
                                                     MessageBox.Show("No more Id's in the Excel sheet");
@@ -1142,11 +1141,19 @@ namespace Microreader_Demo_Software
 
                                             }
                                         }
-                                        // "Write successful" is shown whenever the ID was not
-                                        // locked, whatever status the individual replies carried.
+                                        // "Write successful" is shown only when the last reply
+                                        // came from the transponder with status "00".
                                         Textboxdata_Timer.Enabled = false;
-                                        Status_textbox.Text = Status_textbox1.Text = "Write successful";
-                                        Status_textbox.BackColor = Status_textbox1.BackColor = Color.GreenYellow;
+                                        if (Data_RX_str.Substring(0, 2) == "01" && Data_RX_str.Substring(2, 2) != "02" && Data_RX_str.Substring(4, 2) == "00")
+                                        {
+                                            Status_textbox.Text = Status_textbox1.Text = "Write successful";
+                                            Status_textbox.BackColor = Status_textbox1.BackColor = Color.GreenYellow;
+                                        }
+                                        else
+                                        {
+                                            Status_textbox.Text = Status_textbox1.Text = "Write unsuccessful";
+                                            Status_textbox.BackColor = Status_textbox1.BackColor = Color.Red;
+                                        }
                                         Textboxdata_Timer.Enabled = true;
                                     }
                                 }
@@ -1518,7 +1525,11 @@ namespace Microreader_Demo_Software
                         break;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Trp_Type = "";
+                MessageBox.Show(ex.Message);
+            }
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace Microreader_Demo_Software
                             if (tabControl1.SelectedIndex == 1)
                                 HDXProgramId.Rows[0].Cells[i].Value = "00";
                             else if (tabControl1.SelectedIndex == 0)
-                                reader_data.Rows[0].Cells[i].Value = "00";
+                                reader_data.Rows[0].Cells[CRC_Cal == "NO" ? i + 2 : i].Value = "00";
                         }
                     }
                     else
@@ -277,9 +277,9 @@ namespace Microreader_Demo_Software
         // To be able to enter Hex value since we have datagridview contain textbox
         private void reader_data_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            // A handler is added every time an editing control is shown. DataGridView can reuse
-            // the same control, so Control_KeyPress can end up running more than once for each key
-            // press.
+            // DataGridView can reuse the same editing control, so the handler is removed before it
+            // is added, and Control_KeyPress runs once for each key press.
+            e.Control.KeyPress -= new KeyPressEventHandler(Control_KeyPress);
             e.Control.KeyPress += new KeyPressEventHandler(Control_KeyPress);
             
         }
@@ -348,11 +348,11 @@ namespace Microreader_Demo_Software
             #region " Application  data tab operation"
 
             // This reads the cells before the key press has been applied; Form1_Load starts cells
-            // 0 to 7 at "00". The decode below runs only when all eight cells together already
-            // hold 16 characters.
+            // 0 to 7 at "00", and an empty cell counts as "00" until the fill below. The decode
+            // below runs only when all eight cells together already hold 16 characters.
             for (int i = 0; i < 8; i++)
             {
-                sValue = sValue + HDXProgramId.Rows[0].Cells[i].Value.ToString();
+                sValue = sValue + (HDXProgramId.Rows[0].Cells[i].Value ?? "00");
             }
 
             if (sValue.Length == 16)
@@ -514,20 +514,20 @@ namespace Microreader_Demo_Software
                                 //Getting if checkbox is clicked or not 
                                 DataGridViewRow row = reader_data.Rows[i];
                                 // EditedFormattedValue is read instead of Value so that a click
-                                // still being edited counts. Only the current row's columns 8 and
-                                // 9 are toggled, however many rows the loop visits.
+                                // still being edited counts. Each row's columns 8 and 9 follow
+                                // that row's own checkbox.
                                 DataGridViewCheckBoxCell cell_chkbx = row.Cells["CRC_Cal"] as DataGridViewCheckBoxCell;
                                 //not clicked
                                 if (!(bool)cell_chkbx.EditedFormattedValue)
                                 {
-                                    reader_data.CurrentRow.Cells[9].ReadOnly = true;
-                                    reader_data.CurrentRow.Cells[8].ReadOnly = true;
+                                    row.Cells[9].ReadOnly = true;
+                                    row.Cells[8].ReadOnly = true;
                                 }
                                 else
                                 {
                                     //clicked
-                                    reader_data.CurrentRow.Cells[9].ReadOnly = false;
-                                    reader_data.CurrentRow.Cells[8].ReadOnly = false;
+                                    row.Cells[9].ReadOnly = false;
+                                    row.Cells[8].ReadOnly = false;
                                 }
                             }
 
@@ -828,11 +828,9 @@ namespace Microreader_Demo_Software
                 string countryHex = "";
                
 
-                if ((txt_nationalID.Text != ""))
+                // Text that is not a decimal number counts as no national ID.
+                if (long.TryParse(txt_nationalID.Text, out nationalId))            //long should be used as it contains 16 character(hex).
                 {
-                    // long.Parse throws on text that is not decimal or is too long; this handler
-                    // has no try/catch, unlike the industrial branch.
-                    nationalId = long.Parse(txt_nationalID.Text);            //long should be used as it contains 16 character(hex).           
                     NatoinalIdHex = (nationalId.ToString("X"));
                     locMsByte = int.Parse((NatoinalIdHex.Substring(0, 1)), NumberStyles.HexNumber);
 
@@ -843,23 +841,23 @@ namespace Microreader_Demo_Software
 
                 }
 
-                if (txt_countrycode.Text != "")
+                // Text that is not a decimal number counts as no country code.
+                if (int.TryParse(txt_countrycode.Text, out convert))
                 {
 
                     applicationdata.Text = "Animal";
-                    convert = int.Parse(txt_countrycode.Text);
                     // The country is shifted left 2 bits so the low 2 bits of the third nibble
                     // stay free for the top of the national ID. For example 250 * 4 = 1000 =
                     // 0x3E8.
                     convert = convert * 4;
                     countryHex = convert.ToString("X");
 
-                    // With one hex digit, bytes 2 and 3 are reset first so the high nibble of byte
-                    // 3 is written against a known "00".
+                    // With one hex digit, byte 2 and the high nibble of byte 3 are reset first; the
+                    // low nibble of byte 3 keeps its national ID digit.
                     if (countryHex.Length == 1)
                     {
                         HDXProgramId.Rows[0].Cells[2].Value = "00";
-                        HDXProgramId.Rows[0].Cells[3].Value = "00";
+                        HDXProgramId.Rows[0].Cells[3].Value = "0" + HDXProgramId.Rows[0].Cells[3].Value.ToString().Substring(1, 1);
 
                     }
                     // country_lsb, the last hex digit of country*4, is kept for
@@ -981,10 +979,9 @@ namespace Microreader_Demo_Software
                 }
                 catch (Exception ex)
                 {
-                    // Only UInt64 overflow is handled, by dropping the last character typed; the
-                    // check depends on the English framework message text. Other parse errors are
-                    // ignored.
-                    if (ex.Message.ToString() == "Value was either too large or too small for a UInt64.")
+                    // A value that overflows UInt64 or is not a decimal number loses its last
+                    // character; that change raises this handler again, until the text parses.
+                    if (ex is OverflowException || ex is FormatException)
                     {
                         txt_countrycode.Text = txt_countrycode.Text.Substring(0, txt_countrycode.Text.Length - 1);
 
@@ -1080,9 +1077,9 @@ namespace Microreader_Demo_Software
 
             int locMsByte = 0, convert_5th_byte, byte_4_lsb, i;
 
-            if (txt_nationalID.Text != "")
+            // Text that is not a decimal number is handled as an empty box.
+            if (long.TryParse(txt_nationalID.Text, out nationalId))            //long should be used as it contains 16 character(hex).
             {
-                nationalId = long.Parse(txt_nationalID.Text);            //long should be used as it contains 16 character(hex).
                 NatoinalIdHex = (nationalId.ToString("X"));
               
                 locMsByte = int.Parse((HDXProgramId.Rows[0].Cells[3].Value.ToString().Substring(0, 1)), NumberStyles.HexNumber);
@@ -1090,9 +1087,9 @@ namespace Microreader_Demo_Software
 
 
                 // The national ID field holds 38 bits. A hex form of 10 digits with a first digit
-                // above 3, or 11 digits, is too large, so the last typed digit is removed; that
-                // change raises this handler again.
-                if (((NatoinalIdHex.Length > 9) && (byte_4_lsb > 3)) || (NatoinalIdHex.Length == 11))                             //after converting to Hex value has more than 9 character.(32 bit is used to store)
+                // above 3, or 11 or more digits, is too large, so the last typed digit is removed;
+                // that change raises this handler again.
+                if (((NatoinalIdHex.Length > 9) && (byte_4_lsb > 3)) || (NatoinalIdHex.Length >= 11))                             //after converting to Hex value has more than 9 character.(32 bit is used to store)
                 {
                     txt_nationalID.MaxLength = txt_nationalID.Text.Length - 1;
                     txt_nationalID.Text = txt_nationalID.Text.Substring(0, txt_nationalID.Text.Length - 1);
@@ -1180,9 +1177,10 @@ namespace Microreader_Demo_Software
                 {
                     HDXProgramId.Rows[0].Cells[7 - i].Value = "00";
                 }
-                // With an empty ID, byte 3 keeps only its high nibble, which still holds the ID's
-                // top bits.
-                HDXProgramId.Rows[0].Cells[3].Value = HDXProgramId.Rows[0].Cells[3].Value.ToString().Substring(0, 1) + "0";
+                // With an empty ID, byte 3 keeps only the country bits of its high nibble; the low
+                // 2 bits, the ID's top bits, are cleared too.
+                locMsByte = int.Parse(HDXProgramId.Rows[0].Cells[3].Value.ToString().Substring(0, 1), NumberStyles.HexNumber);
+                HDXProgramId.Rows[0].Cells[3].Value = (locMsByte - locMsByte % 4).ToString("X") + "0";
 
             }
             cell_value_changed = true;

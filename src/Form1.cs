@@ -474,7 +474,7 @@ namespace Microreader_Demo_Software
 
                 serialPort1.Open();
             }
-            catch { }
+            catch { err_exit = true; }
             #endregion
 
             #region Write data to reader
@@ -499,7 +499,7 @@ namespace Microreader_Demo_Software
                     catch { MessageBox.Show("COM port close failed!"); }
                 }
             }
-            catch { }
+            catch { err_exit = true; }
             #endregion
 
             if (!err_exit)
@@ -534,6 +534,7 @@ namespace Microreader_Demo_Software
                                     serialPort1.Close();
                                 }
                                 catch { MessageBox.Show("COM port close failed!"); }
+                                break;
                             }
 
                             bytes_read = bytes_read + rx;
@@ -562,9 +563,9 @@ namespace Microreader_Demo_Software
                 MessageBox.Show(ex.Message);
             }
 
-            // The returned hex is always Rx_Buffer[1] + 3 bytes long, even on timeout. Frame 01 05
-            // ... gives 16 hex characters.
-            bytes_to_read = Rx_Buffer[1] + 3;
+            // The returned hex is Rx_Buffer[1] + 3 bytes long, even on timeout, and at most the
+            // buffer. Frame 01 05 ... gives 16 hex characters.
+            bytes_to_read = Math.Min(Rx_Buffer[1] + 3, Rx_Buffer.Length);
             StringBuilder ReceivedData = new StringBuilder();
             for (int count = 0; count < bytes_to_read; count++)
             {
@@ -686,36 +687,38 @@ namespace Microreader_Demo_Software
                             #region Count how many uids and check for errors
 
                             // uid_count * 10 points at the start of the next expected record.
-                            // count2 tracks the third byte of that same record.
-                            if (Rx_Buffer[uid_count * 10] == 0x01)
+                            // count2 tracks the third byte of that same record. Every whole
+                            // record read so far is checked, however the chunks split them.
+                            while (!all_read && bytes_read >= uid_count * 10 + 10)
                             {
-                                if ((Rx_Buffer[count2 - 2] == 0x01) && ((Rx_Buffer[count2] == 0x00) || (Rx_Buffer[count2] == 0xff)))
+                                if (Rx_Buffer[uid_count * 10] == 0x01)
                                 {
+                                    if ((Rx_Buffer[count2 - 2] == 0x01) && ((Rx_Buffer[count2] == 0x00) || (Rx_Buffer[count2] == 0xff)))
+                                    {
+                                        all_read = true;
+                                    }
+
+                                    count2 = count2 + 10;
+                                    uid_count++;
+                                }
+                                else
+                                {
+                                    // A record that does not start with 0x01 ends the run.
                                     all_read = true;
                                 }
-
-                                count2 = count2 + 10;
-                                uid_count++;
-                            }
-                            else
-                            {
-                                // When the expected start byte is not 0x01, both indexes step back
-                                // one record so the next chunk rechecks the previous position.
-                                uid_count = uid_count - 1;
-                                count2 = count2 - 10;
                             }
                             #endregion
                         }
 
                         else
                         {
-                            // The idle exit applies only while nothing has arrived (byte 0 still
-                            // 0x00). The first test is the normal 10-second limit. The second
-                            // catches the case where the seconds counter has wrapped past 59 since
-                            // start.
-                            if ((DateTime.Now.Second > (start_seconds + 10)) && (Rx_Buffer[0] == 0x00)) all_read = true;
+                            // The idle exit applies whether or not records have arrived, so a run
+                            // without its end record stops too. The first test is the normal
+                            // 10-second limit. The second catches the case where the seconds
+                            // counter has wrapped past 59 since start.
+                            if (DateTime.Now.Second > (start_seconds + 10)) all_read = true;
                             else
-                                if ((DateTime.Now.Second < (start_seconds - 10)) && (Rx_Buffer[0] == 0x00)) all_read = true;
+                                if (DateTime.Now.Second < (start_seconds - 10)) all_read = true;
                         }
                     }
                     else all_read = true;
@@ -802,6 +805,8 @@ namespace Microreader_Demo_Software
             }
             catch
             {
+                // Entries from a walk that failed partway are dropped, so each port is listed once.
+                oReturnTable.Clear();
                 for (int i = 0; i < oPortsToMap.Length; i++)
                     oReturnTable.Add("Communications Port(" + oPortsToMap[i] + ")", oPortsToMap[i]);
                 return oReturnTable;
@@ -818,6 +823,7 @@ namespace Microreader_Demo_Software
             Microsoft.Win32.RegistryKey oParent = Microsoft.Win32.Registry.LocalMachine;
             oParent = oParent.OpenSubKey(strStartKey);
             string[] strChildNames = oParent.GetSubKeyNames();
+            oParent.Close();
 
             // A key with a "Device Parameters" child is treated as a device. The Enum root itself
             // is always searched further instead.
@@ -889,10 +895,9 @@ namespace Microreader_Demo_Software
             if (!AutoComPortSearch_checkBox.Checked)
             {
                 toolStripStatusLabel1.Visible = true;
-                if (ComPort_comboBox.Items.Count > 0)
+                // Listed ports with none selected count as no port.
+                if (ComPort_comboBox.Items.Count > 0 && ComPort_comboBox.SelectedItem != null)
                 {
-                    // A selection is needed here. SelectedItem being null would throw once items
-                    // exist.
                     Rx_flag = ComSearch_Direct(ComPort_comboBox.SelectedItem.ToString());
                     if (!Rx_flag)
                     {

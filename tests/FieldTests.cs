@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -12,7 +13,10 @@ public class FieldTests
         using (App app = new App())
         {
             app.Tab(2);
+            // The records come in one chunk; the run ends at its end record, not at the idle time.
+            DateTime start = DateTime.Now;
             app.Click("btnInventory");
+            Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(5));
             ListBox uids = app.Get<ListBox>("listBox7");
             Assert.Equal(new[] { "E00700000001", "E00700000002" }, uids.Items.Cast<string>());
             Assert.Equal("2 Transponder(s) found", app.Get<TextBox>("inventory_status").Text);
@@ -22,6 +26,39 @@ public class FieldTests
             app.Click("btnReadPage");
             Assert.Equal("HDX +(ISO18000-2-SubContractor)", app.Get<TextBox>("txtTRtype").Text);
             Assert.Equal("0000000200000000", app.Cells("Hdx_readmemory", 7, 1, 8));
+        }
+    }
+
+    [Fact]
+    public void AnInventoryWithoutItsEndRecordStopsAtTheIdleTime()
+    {
+        using (StandIn.Script("head -c 6 >/dev/null; printf '\\001\\007\\001\\340\\007\\000\\000\\000\\011\\350'"))
+        using (App app = new App())
+        {
+            app.Tab(2);
+            app.Click("btnInventory");
+            Assert.Equal(new[] { "E00700000009" }, app.Get<ListBox>("listBox7").Items.Cast<string>());
+        }
+    }
+
+    [Fact]
+    public void AChosenUidThatNoLongerAnswersRunsTheCommandWithoutIt()
+    {
+        App app;
+        using (new StandIn("hdx05", "hdx06"))
+        {
+            app = new App();
+            app.Tab(2);
+            app.Click("btnInventory");
+            app.Get<ListBox>("listBox7").SelectedIndex = 1;
+        }
+        using (new StandIn("rw"))
+        using (app)
+        {
+            app.Tab(0);
+            app.Click("btnReadPage");
+            Assert.Equal("1122334455667700", app.Cells("reader_data", 0, 0, 7));
+            Assert.Equal("Read successful", app.Get<TextBox>("Status_textbox").Text);
         }
     }
 

@@ -112,6 +112,23 @@ public class LfTests
     }
 
     [Fact]
+    public void EachMptRowsCrcBoxSetsItsOwnCrcCells()
+    {
+        using (new StandIn("mpt"))
+        using (App app = new App())
+        {
+            DataGridView grid = app.Get<DataGridView>("reader_data");
+            app.Click("btnReadPage");
+            grid.Rows[0].Cells[11].Value = true;
+            grid.Rows[16].Cells[11].Value = false;
+            grid.CurrentCell = grid.Rows[0].Cells[11];
+            app.Call("reader_data_MouseClick", grid, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Assert.False(grid.Rows[0].Cells[8].ReadOnly);
+            Assert.True(grid.Rows[16].Cells[8].ReadOnly);
+        }
+    }
+
+    [Fact]
     public void HdxMemoryEditedAndWrittenReadsBack()
     {
         using (new StandIn("hdx05"))

@@ -35,6 +35,33 @@ public class ReaderTests
             Assert.Equal("Manual connection to /dev/ttyNOREADER", status.Text);
             ports.SelectedIndex = 1;
             Assert.Equal("Reader found on " + reader.Port, status.Text);
+            ports.SelectedIndex = -1;
+            Assert.Equal("No COM Port available", status.Text);
+        }
+    }
+
+    [Fact]
+    public void AReaderThatIsGoneIsAskedForAndTheCommandSaysWhyItStopped()
+    {
+        App app;
+        using (new StandIn("rw")) app = new App();
+        using (app)
+        {
+            app.Click("btnReadPage");
+            // The empty reply is too short for the type check.
+            string tooShort = "";
+            try { "000000".Substring(8, 2); } catch (System.ArgumentOutOfRangeException e) { tooShort = e.Message; }
+            Assert.Equal(" Please connect the Microreader\n" + tooShort + "\n", app.Messages);
+        }
+    }
+
+    [Fact]
+    public void AReplyLongerThanTheBufferIsCutToIt()
+    {
+        using (StandIn.Script("head -c 9 >/dev/null; printf '\\001\\377\\000\\000'"))
+        using (App app = new App())
+        {
+            Assert.Equal(200, ((string)app.Call("Send_Receive_Bin_COM", "010688800000320D31", 9, 450f)).Length);
         }
     }
 

@@ -20,13 +20,23 @@ sealed class StandIn : IDisposable
     readonly Process socat;
     public readonly string Port;
 
-    public StandIn(params string[] field)
+    public StandIn(params string[] field) : this("mono " + Path.Combine(Stubs, "Reader", "bin", "Debug", "net48", "Reader.exe") + " " + string.Join(" ", field), false) { }
+
+    // A device that answers the load probe (6 bytes) and then plays a shell script, for replies
+    // the stand-in does not give.
+    public static StandIn Script(string script)
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "head -c 6 >/dev/null; printf '\\001\\004\\000\\000\\001\\000\\005'; " + script + "; sleep 20\n");
+        return new StandIn(file, true);
+    }
+
+    StandIn(string command, bool script)
     {
         int n = 0;
         while (File.Exists("/dev/ttyUSB" + n)) n++;
         Port = "/dev/ttyUSB" + n;
-        string reader = Path.Combine(Stubs, "Reader", "bin", "Debug", "net48", "Reader.exe");
-        socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + Port + ",raw,echo=0 \"EXEC:mono " + reader + " " + string.Join(" ", field) + "\"") { UseShellExecute = false });
+        socat = Process.Start(new ProcessStartInfo("socat", "PTY,link=" + Port + ",raw,echo=0 \"EXEC:" + (script ? "sh " : "") + command + "\"") { UseShellExecute = false });
         for (int i = 0; i < 100 && !File.Exists(Port); i++) Thread.Sleep(50);
         Thread.Sleep(300);
     }
@@ -57,7 +67,7 @@ sealed class App : IDisposable
 
     public object Call(string name, params object[] args)
     {
-        return typeof(Form1).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
+        return typeof(Form1).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
     }
 
     // Presses a button through its own handler; message boxes it opens are closed and kept.

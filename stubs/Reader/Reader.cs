@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 
 class Transponder
 {
@@ -278,15 +277,17 @@ static class Reader
         return data;
     }
 
-    // One 10-byte record for each HDX+ transponder, then the end record, each in its own write.
+    // One 10-byte record for each HDX+ transponder, then the end record, all in one write.
     static void Inventory()
     {
-        foreach (Transponder t in Field.Where(f => f.Kind == "hdx"))
-        {
-            Reply(0x01, t.Uid[0], t.Uid.Skip(1).ToArray());
-            Thread.Sleep(100);
-        }
+        Stream port = output;
+        output = new MemoryStream();
+        foreach (Transponder t in Field.Where(f => f.Kind == "hdx")) Reply(0x01, t.Uid[0], t.Uid.Skip(1).ToArray());
         Reply(0x00, 0x00, new byte[5]);
+        byte[] records = ((MemoryStream)output).ToArray();
+        output = port;
+        output.Write(records, 0, records.Length);
+        output.Flush();
     }
 
     static void Palfi(byte[] cmd)
