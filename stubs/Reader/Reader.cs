@@ -91,7 +91,7 @@ static class Reader
         }
     }
 
-    static void Reply(byte status, byte lockFlag, params byte[] data)
+    static byte[] Frame(byte status, byte lockFlag, params byte[] data)
     {
         byte[] frame = new byte[data.Length + 5];
         frame[0] = 0x01;
@@ -100,7 +100,14 @@ static class Reader
         frame[3] = lockFlag;
         data.CopyTo(frame, 4);
         for (int i = 1; i < frame.Length - 1; i++) frame[frame.Length - 1] ^= frame[i];
-        output.Write(frame, 0, frame.Length);
+        return frame;
+    }
+
+    static void Reply(byte status, byte lockFlag, params byte[] data) { Write(Frame(status, lockFlag, data)); }
+
+    static void Write(byte[] bytes)
+    {
+        output.Write(bytes, 0, bytes.Length);
         output.Flush();
     }
 
@@ -280,14 +287,8 @@ static class Reader
     // One 10-byte record for each HDX+ transponder, then the end record, all in one write.
     static void Inventory()
     {
-        Stream port = output;
-        output = new MemoryStream();
-        foreach (Transponder t in Field.Where(f => f.Kind == "hdx")) Reply(0x01, t.Uid[0], t.Uid.Skip(1).ToArray());
-        Reply(0x00, 0x00, new byte[5]);
-        byte[] records = ((MemoryStream)output).ToArray();
-        output = port;
-        output.Write(records, 0, records.Length);
-        output.Flush();
+        Write(Field.Where(f => f.Kind == "hdx").SelectMany(t => Frame(0x01, t.Uid[0], t.Uid.Skip(1).ToArray()))
+            .Concat(Frame(0x00, 0x00, new byte[5])).ToArray());
     }
 
     static void Palfi(byte[] cmd)
